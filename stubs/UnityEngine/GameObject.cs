@@ -115,12 +115,14 @@ namespace UnityEngine
 				child.gameObject.DestroyNow();
 			}
 			active = false;
-			Engine.Refresh(this);
+			transform.SetParent(null, false);
 			foreach (Component c in components.ToArray())
 			{
-				c.DestroyNow();
+				if (!(c is Transform))
+				{
+					c.DestroyNow();
+				}
 			}
-			transform.SetParent(null, false);
 			destroyed = true;
 			Engine.objects.Remove(this);
 		}
