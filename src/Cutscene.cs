@@ -83,6 +83,14 @@ public class Cutscene : MonoBehaviour {
 		}
 	}
 
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.CompareTag(colliderTag))
+		{
+			Play ();
+		}
+	}
+
 	public void Play()
 	{
 		// isPlay is never cleared, so a cutscene plays once per instance, even after Stop.

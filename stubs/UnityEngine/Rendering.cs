@@ -32,7 +32,7 @@ namespace UnityEngine
 
 	public enum RenderTextureFormat { ARGB32 = 0 }
 
-	public class RenderTexture : Texture
+	public partial class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
 		{
@@ -79,8 +79,6 @@ namespace UnityEngine
 				return Matrix4x4.Scale(new Vector3(1, 1, -1)) * Matrix4x4.TR(inverse * -transform.position, inverse);
 			}
 		}
-
-		public void Render() { }
 	}
 
 	public static class GL
