@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the game's behaviours that Lua sees (BaseWrap).
+/// </summary>
+public class Base : MonoBehaviour
+{
+}

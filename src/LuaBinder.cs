@@ -1,0 +1,14 @@
+using LuaInterface;
+
+public static class LuaBinder
+{
+	/// <summary>
+	/// Registers every wrap in the build into L.
+	/// </summary>
+	public static void Bind(LuaState L)
+	{
+		BaseWrap.Register(L);
+		NotiConstWrap.Register(L);
+		CutsceneWrap.Register(L);
+	}
+}
