@@ -4,11 +4,13 @@ using LuaInterface;
 
 /// <summary>
 /// Makes C# delegates that call Lua functions. Each delegate type the wraps bind has its kind: a
-/// LuaDelegate subclass whose Call has the delegate's signature, listed in kinds.
+/// LuaDelegate subclass whose Call has the delegate's signature, listed in kinds, one line each.
 /// </summary>
 public static class DelegateFactory
 {
-	static Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>> kinds = new Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>>();
+	static Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>> kinds = new Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>>
+	{
+	};
 
 	public static Delegate CreateDelegate(Type t, LuaFunction func)
 	{

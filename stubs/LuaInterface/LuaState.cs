@@ -46,11 +46,11 @@ local function set(c, o, k, v)
 		if s then return s(o, v) end
 		c = rawget(c, '.base')
 	end
-	error('field or property ' .. tostring(k) .. ' cannot be set', 3)
+	error('field or property ' .. tostring(k) .. ' cannot be set', 2)
 end
-local meta = {__index = function(c, k) return get(c, c, k) end, __newindex = function(c, k, v) set(c, c, k, v) end}
+local meta = {__index = function(c, k) return get(c, c, k) end, __newindex = function(c, k, v) return set(c, c, k, v) end}
 local index = function(o, k) return get(getmetatable(o), o, k) end
-local newindex = function(o, k, v) set(getmetatable(o), o, k, v) end
+local newindex = function(o, k, v) return set(getmetatable(o), o, k, v) end
 print = function(...)
 	local t = table.pack(...)
 	for i = 1, t.n do t[i] = tostring(t[i]) end
