@@ -10,5 +10,6 @@ public static class LuaBinder
 		BaseWrap.Register(L);
 		NotiConstWrap.Register(L);
 		CutsceneWrap.Register(L);
+		MotionBlurEffectsWrap.Register(L);
 	}
 }

@@ -24,19 +24,19 @@ function run(code, ...) return load(code)(...) end";
 		}
 	}
 
-	static object[] Lua(string code, params object[] args)
+	internal static object[] Lua(string code, params object[] args)
 	{
 		List<object> all = new List<object> { code };
 		all.AddRange(args);
 		return Util.CallMethod("_G", "run", all.ToArray());
 	}
 
-	static string Heard()
+	internal static string Heard()
 	{
 		return (string)Lua("return table.concat(heard, '|')")[0];
 	}
 
-	static LuaManager StartGame()
+	internal static LuaManager StartGame()
 	{
 		Engine.Reset();
 		string folder = Directory.CreateTempSubdirectory().FullName;
