@@ -10,6 +10,7 @@ public static class DelegateFactory
 {
 	static Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>> kinds = new Dictionary<Type, Func<LuaFunction, LuaTable, Delegate>>
 	{
+		{ typeof(OnPathDelegate), (f, self) => new OnPathDelegate(new OnPathDelegate_Event(f, self).Call) },
 	};
 
 	public static Delegate CreateDelegate(Type t, LuaFunction func)
@@ -25,5 +26,15 @@ public static class DelegateFactory
 			throw new LuaException(string.Format("Delegate {0} not registered", t.FullName));
 		}
 		return kind(func, self);
+	}
+
+	class OnPathDelegate_Event : LuaDelegate
+	{
+		public OnPathDelegate_Event(LuaFunction func, LuaTable self) : base(func, self) { }
+
+		public void Call(Pathfinding.Path param0)
+		{
+			Invoke(param0);
+		}
 	}
 }

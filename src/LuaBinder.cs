@@ -10,5 +10,7 @@ public static class LuaBinder
 		BaseWrap.Register(L);
 		NotiConstWrap.Register(L);
 		CutsceneWrap.Register(L);
+		SeekerWrap.Register(L);
+		Pathfinding_ABPathWrap.Register(L);
 	}
 }
