@@ -42,6 +42,7 @@ namespace LuaFramework
 		static AssetBundleManifest m_AssetBundleManifest;
 		static Dictionary<string, LoadedAssetBundle> m_LoadedAssetBundles = new Dictionary<string, LoadedAssetBundle>();
 		static Dictionary<string, WWW> m_DownloadingWWWs = new Dictionary<string, WWW>();
+		static Dictionary<string, int> m_WaitingReferences = new Dictionary<string, int>();
 		static Dictionary<string, string> m_DownloadingErrors = new Dictionary<string, string>();
 		static Dictionary<string, string[]> m_Dependencies = new Dictionary<string, string[]>();
 		static List<AssetBundleLoadOperation> m_InProgressOperations = new List<AssetBundleLoadOperation>();
@@ -170,7 +171,7 @@ namespace LuaFramework
 			m_Dependencies[assetBundleName] = dependencies;
 		}
 
-		/// <summary>Adds a reference to a loaded bundle, else starts its download unless one is under way.</summary>
+		/// <summary>Adds a reference to the bundle, and starts its download unless it is loaded or under way.</summary>
 		static void LoadAssetBundleInternal(string assetBundleName)
 		{
 			LoadedAssetBundle bundle;
@@ -179,7 +180,10 @@ namespace LuaFramework
 				bundle.m_ReferencedCount++;
 				return;
 			}
-			if (m_DownloadingWWWs.ContainsKey(assetBundleName))
+			int waiting;
+			m_WaitingReferences.TryGetValue(assetBundleName, out waiting);
+			m_WaitingReferences[assetBundleName] = waiting + 1;
+			if (waiting > 0)
 			{
 				return;
 			}
@@ -253,7 +257,7 @@ namespace LuaFramework
 				string error = www.error ?? (www.assetBundle == null ? "not a valid asset bundle" : null);
 				if (error == null)
 				{
-					m_LoadedAssetBundles.Add(download.Key, new LoadedAssetBundle(www.assetBundle));
+					m_LoadedAssetBundles.Add(download.Key, new LoadedAssetBundle(www.assetBundle) { m_ReferencedCount = m_WaitingReferences[download.Key] });
 					continue;
 				}
 				m_DownloadingErrors[download.Key] = "Failed downloading " + www.url + ": " + error;
@@ -262,6 +266,7 @@ namespace LuaFramework
 			foreach (string name in finished)
 			{
 				m_DownloadingWWWs.Remove(name);
+				m_WaitingReferences.Remove(name);
 			}
 			for (int i = 0; i < m_InProgressOperations.Count; )
 			{

@@ -186,6 +186,24 @@ op = AB.LoadAssetAsync('props', 'Barrel', " + GO + ")", "file://" + other + "/")
 	}
 
 	[Fact]
+	public void JustErrorsLogsOnlyTheErrors()
+	{
+		StringWriter log = new StringWriter();
+		TextWriter stdout = Console.Out, stderr = Console.Error;
+		Console.SetOut(log);
+		Console.SetError(log);
+		Lua("AB.logMode = 1");
+		Initialize("file://" + dir);
+		Lua("AB.LoadAssetAsync('nothere', 'Crate', " + GO + ")");
+		Frames(2);
+		Lua("AB.logMode = 0");
+		Console.SetOut(stdout);
+		Console.SetError(stderr);
+		Assert.DoesNotContain("Downloading", log.ToString());
+		Assert.Contains("Failed downloading", log.ToString());
+	}
+
+	[Fact]
 	public void InitializeWithANonStringIsALuaError()
 	{
 		object[] r = Lua("return pcall(AB.Initialize, true)");
