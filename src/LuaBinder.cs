@@ -10,6 +10,7 @@ public static class LuaBinder
 		BaseWrap.Register(L);
 		NotiConstWrap.Register(L);
 		CutsceneWrap.Register(L);
+		LuaFramework_AssetBundleManagerWrap.Register(L);
 		SeekerWrap.Register(L);
 		Pathfinding_ABPathWrap.Register(L);
 	}
