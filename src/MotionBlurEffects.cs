@@ -17,6 +17,7 @@ public class MotionBlurEffects : MonoBehaviour {
 	public static float ChangeValue4;
 
 	Material curMaterial;
+	float[] taken;
 
 	Material material {
 		get {
@@ -33,13 +34,24 @@ public class MotionBlurEffects : MonoBehaviour {
 		ChangeValue2 = Intensity;
 		ChangeValue3 = OffsetX;
 		ChangeValue4 = OffsetY;
+		taken = new float[] { ChangeValue, ChangeValue2, ChangeValue3, ChangeValue4 };
 	}
 
+	// A static takes over its field when a script changes it; a field set on this instance holds till then.
 	void Update () {
-		IterationNumber = ChangeValue;
-		Intensity = ChangeValue2;
-		OffsetX = ChangeValue3;
-		OffsetY = ChangeValue4;
+		IterationNumber = Take(0, ChangeValue, IterationNumber);
+		Intensity = Take(1, ChangeValue2, Intensity);
+		OffsetX = Take(2, ChangeValue3, OffsetX);
+		OffsetY = Take(3, ChangeValue4, OffsetY);
+	}
+
+	float Take (int index, float value, float current) {
+		if (value == taken[index])
+		{
+			return current;
+		}
+		taken[index] = value;
+		return value;
 	}
 
 	void OnRenderImage (RenderTexture sourceTexture, RenderTexture destTexture) {

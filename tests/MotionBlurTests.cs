@@ -61,5 +61,8 @@ public class MotionBlurTests : SceneTest
 		Assert.Contains("System.Double expected, got string", (string)r[5]);
 		Engine.RunFrame(0.1f);
 		Assert.Equal(new[] { 8, 0.75f, 0.2f, 0.7f }, Values(Render(blur)));
+		LuaCutsceneTests.Lua("local b = ... b.IterationNumber = 4", blur);
+		Engine.RunFrame(0.1f);
+		Assert.Equal(new[] { 4, 0.75f, 0.2f, 0.7f }, Values(Render(blur)));
 	}
 }
