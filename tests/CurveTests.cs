@@ -48,6 +48,13 @@ public class CurveTests : SceneTest
 		follow.Play(0);
 		follow.UpdateCurve(1);
 		Assert.True(follow.transform.forward == new Vector3(0, 0, 1));
+		follow.curveConfigs[0].softFocus = true;
+		follow.curveConfigs[0].lookAtTarget.position = new Vector3(20, 0, 0);
+		follow.Play(0);
+		Frames(1, 0.25f);
+		follow.UpdateCurve(1);
+		Vector3 turned = follow.transform.forward;
+		Assert.True(turned.z > 0.5f && turned.x > 0.5f);
 		follow.Play(1);
 		Assert.Equal(2, follow.time);
 		follow.UpdateCurve(5);
