@@ -181,16 +181,16 @@ namespace LuaFramework
 				return;
 			}
 			int waiting;
-			m_WaitingReferences.TryGetValue(assetBundleName, out waiting);
-			m_WaitingReferences[assetBundleName] = waiting + 1;
-			if (waiting > 0)
+			if (m_WaitingReferences.TryGetValue(assetBundleName, out waiting))
 			{
+				m_WaitingReferences[assetBundleName] = waiting + 1;
 				return;
 			}
 			m_DownloadingErrors.Remove(assetBundleName);
 			string url = GetAssetBundleBaseDownloadingURL(assetBundleName) + assetBundleName;
 			Log(false, "Downloading " + url);
 			m_DownloadingWWWs.Add(assetBundleName, new WWW(url));
+			m_WaitingReferences[assetBundleName] = 1;
 		}
 
 		static string RemapVariantName(string assetBundleName)

@@ -33,7 +33,7 @@ public class AssetBundleManagerTests : SceneTest, IDisposable
 	public void Dispose()
 	{
 		AssetBundleManager.ActiveVariants = new string[0];
-		foreach (string name in new[] { "AssetBundles", "props", "base", "level", "ui.hd", "ui.sd" })
+		foreach (string name in new[] { "AssetBundles", "props", "base", "level", "ui.hd", "ui.sd", "extra" })
 		{
 			while (AssetBundleManager.IsAssetBundleDownloaded(name))
 			{
@@ -143,6 +143,22 @@ op = AB.LoadAssetAsync('props', 'Barrel', " + GO + ")", "file://" + other + "/")
 		object[] r = Lua("return pcall(function() AB.overrideBaseDownloadingURL = redirect end)");
 		Assert.Equal(false, r[0]);
 		Assert.Contains("can only appear on the left hand side of += or -=", (string)r[1]);
+	}
+
+	[Fact]
+	public void BundleLoadsAgainAfterAHandlerRaisedAnError()
+	{
+		Initialize("file://" + dir);
+		Write(dir, "extra", "GameObject Lamp");
+		object[] r = Lua(@"local m = ...
+function fail(name) if name == 'extra' then error('no mirror') end end
+AB.overrideBaseDownloadingURL = AB.overrideBaseDownloadingURL + fail
+return pcall(m.LoadAsyncPrefab, m, 'extra', 'Lamp', function(o) got = o end)", manager);
+		Assert.Equal(false, r[0]);
+		Assert.Contains("no mirror", (string)r[1]);
+		Lua("local m = ... AB.overrideBaseDownloadingURL = AB.overrideBaseDownloadingURL - fail m:LoadAsyncPrefab('extra', 'Lamp', function(o) got = o end)", manager);
+		Frames(2);
+		Assert.Equal("Lamp", ((GameObject)Lua("return got")[0]).name);
 	}
 
 	[Fact]
