@@ -45,9 +45,9 @@ public class PathfindingTests
 	public void LuaConstructsAPathAndSetsItsFields()
 	{
 		Seeker seeker = StartGame();
-		Lua(@"local cb = function(p) got = p end
-			seeker:StartPath(Pathfinding.ABPath.Construct(V(1, 0, 0), V(1, 0, 5), cb), cb, -1)");
+		Lua(@"seeker:StartPath(Pathfinding.ABPath.Construct(V(1, 0, 0), V(1, 0, 5), function(p) got = p end), function(p) mine = p end, -1)");
 		Engine.RunFrame(0.1f);
+		Assert.Same(seeker.GetCurrentPath(), Lua("return mine")[0]);
 		object[] r = Lua(@"local e = Pathfinding.ABPath.New()
 			local before = e:DebugString(1)
 			e.startPoint = V(2, 0, 0); e.calculatePartial = true; e.startIntPoint = got.startIntPoint
@@ -74,12 +74,13 @@ public class PathfindingTests
 	public void MultiTargetPathFromManyStartsKeepsAllForPathsForAll()
 	{
 		Seeker seeker = StartGame();
-		Lua(@"seeker:StartMultiTargetPath({V(0, 0, 9), V(0, 0, -1)}, V(0, 0, 0), true, function(p) got = p end, -1)");
+		Lua(@"seeker.preProcessPath = function(p) p.endPoint = V(0, 0, 6) end
+			seeker:StartMultiTargetPath({V(0, 0, 9), V(0, 0, -1)}, V(0, 0, 0), true, function(p) got = p end, -1)");
 		Engine.RunFrame(0.1f);
 		MultiTargetPath p = (MultiTargetPath)Lua("return got")[0];
-		Assert.Equal(new Vector3(0, 0, -1), p.startPoint);
-		Assert.Equal(new[] { new Vector3(0, 0, 9), Vector3.zero }, p.vectorPaths[0]);
-		Assert.Equal(new[] { new Vector3(0, 0, -1), Vector3.zero }, p.vectorPaths[1]);
+		Assert.Equal(new Vector3(0, 0, 9), p.startPoint);
+		Assert.Equal(new[] { new Vector3(0, 0, 9), new Vector3(0, 0, 6) }, p.vectorPaths[0]);
+		Assert.Equal(new[] { new Vector3(0, 0, -1), new Vector3(0, 0, 6) }, p.vectorPaths[1]);
 	}
 
 	[Fact]
@@ -89,7 +90,6 @@ public class PathfindingTests
 		object[] r = Lua(@"order = {}
 			seeker.pathCallback = function(p) order[#order + 1] = 'callback' end
 			seeker.postProcessPath = function(p) order[#order + 1] = 'post ' .. p:GetMovementVector(V(0, 0, 0)).x end
-			seeker:RegisterModifier(seeker.startEndModifier)
 			local p = seeker:GetNewPath(V(0, 0, 0), V(10, 0, 0))
 			p.endPoint = V(4, 0, 0)
 			seeker:StartPath(p, nil, -1)

@@ -1,6 +1,7 @@
 // Stand-in for the A* pathfinding plug-in's Seeker and path modifiers. Plain: there is no navigation
-// graph, so a path is planned in open space (see Path.cs). A started path is worked out in the seeker's
-// next Update, then goes through preProcessPath, the registered modifiers, postProcessPath and its callback.
+// graph, so a path is planned in open space (see Path.cs). In the seeker's next Update a started path goes
+// through preProcessPath, is worked out, then goes through the seeker's startEndModifier, the registered
+// modifiers, postProcessPath, the path's own callback and the seeker's.
 using System.Collections.Generic;
 using Pathfinding;
 using UnityEngine;
@@ -20,6 +21,7 @@ public class Seeker : MonoBehaviour
 	public OnPathDelegate preProcessPath;
 	public OnPathDelegate postProcessPath;
 	Path path;
+	OnPathDelegate callback;
 	bool pending;
 	List<IPathModifier> modifiers = new List<IPathModifier>();
 
@@ -62,11 +64,12 @@ public class Seeker : MonoBehaviour
 		RunModifiers(ModifierPass.PostProcess, p);
 	}
 
-	/// <summary>PreProcess runs preProcessPath; PostProcess runs the registered modifiers, then postProcessPath.</summary>
+	/// <summary>PreProcess runs preProcessPath; PostProcess runs startEndModifier and the registered modifiers, then postProcessPath.</summary>
 	public void RunModifiers(ModifierPass pass, Path p)
 	{
 		if (pass == ModifierPass.PostProcess)
 		{
+			startEndModifier.Apply(p);
 			foreach (IPathModifier m in modifiers.ToArray())
 			{
 				m.Apply(p);
@@ -104,10 +107,10 @@ public class Seeker : MonoBehaviour
 		return StartPath(GetNewPath(start, end), callback, graphMask);
 	}
 
-	/// <summary>Replaces any path under way; the callback is the one given, else pathCallback. graphMask picks graphs: there are none.</summary>
+	/// <summary>Replaces any path under way; after the path's own callback comes the one given, else pathCallback. graphMask picks graphs: there are none.</summary>
 	public Path StartPath(Path p, OnPathDelegate callback, int graphMask)
 	{
-		p.callback = callback;
+		this.callback = callback;
 		path = p;
 		pending = true;
 		return p;
@@ -143,17 +146,21 @@ public class Seeker : MonoBehaviour
 			return;
 		}
 		Path p = path;
+		RunModifiers(ModifierPass.PreProcess, p);
 		p.Prepare();
 		p.Initialize();
 		p.CalculateStep(long.MaxValue);
 		p.Cleanup();
-		RunModifiers(ModifierPass.PreProcess, p);
 		PostProcess(p);
 		pending = false;
-		OnPathDelegate callback = p.callback ?? pathCallback;
-		if (callback != null)
+		if (p.callback != null)
 		{
-			callback(p);
+			p.callback(p);
+		}
+		OnPathDelegate seekerCallback = callback ?? pathCallback;
+		if (seekerCallback != null)
+		{
+			seekerCallback(p);
 		}
 	}
 }
