@@ -1,7 +1,4 @@
 // Stand-in for ToLua's LuaInterface.LuaDLL: the few Lua C API calls the wraps make, through KeraLua.
-// luaL_throw and toluaL_exception do not raise the Lua error here (lua_error across managed frames
-// hangs on Linux): they push the error marker and the message, and the function's Lua wrapper
-// (LuaState) raises it with error().
 using System;
 using KeraLua;
 

@@ -130,11 +130,9 @@ namespace LuaInterface
 	{
 		public EventOp op = EventOp.None;
 		public LuaFunction func;
-		public string name;
 
 		public EventObject(string name)
 		{
-			this.name = name;
 		}
 
 		internal static int Add(IntPtr L)

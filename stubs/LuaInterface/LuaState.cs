@@ -132,7 +132,7 @@ end";
 		public void BeginClass(Type t, Type baseType, object name = null)
 		{
 			lua.PushGlobalTable();
-			string[] path = ((t.Namespace == null ? "" : t.Namespace + ".") + (name as string ?? t.Name)).Split('.');
+			string[] path = ((t.Namespace == null ? "" : t.Namespace + ".") + t.Name).Split('.');
 			for (int i = 0; i < path.Length; i++)
 			{
 				if (ToLua.RawField(lua, -1, path[i]) != LuaType.Table)

@@ -87,8 +87,7 @@ namespace UnityEngine
 	{
 		public static void DontDestroyOnLoad(Object target)
 		{
-			GameObject go = target is Component c ? c.gameObject : target as GameObject;
-			go.keptOnLoad = true;
+			((GameObject)target).keptOnLoad = true;
 		}
 	}
 }

@@ -12,8 +12,6 @@ namespace UnityEngine
 		bool active = true;
 		internal bool loaded;
 
-		public GameObject() : this("GameObject") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -22,8 +20,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return active; } }
 
@@ -143,11 +139,6 @@ namespace UnityEngine
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 
 		public T[] GetComponents<T>()

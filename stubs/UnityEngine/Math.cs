@@ -195,11 +195,6 @@ namespace UnityEngine
 			get { return m == null ? 0 : m[row * 4 + column]; }
 		}
 
-		public static Matrix4x4 identity
-		{
-			get { return new Matrix4x4 { m = new float[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 } }; }
-		}
-
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
 			float[] r = new float[16];
@@ -309,46 +304,20 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Keys with tangents, evaluated as Hermite segments and clamped at the ends.</summary>
+	/// <summary>Two keys with a straight line between them, clamped at the ends.</summary>
 	[Serializable]
 	public class AnimationCurve
 	{
-		readonly float[] times;
-		readonly float[] values;
-		readonly float[] tangents;
-
-		AnimationCurve(float[] times, float[] values, float[] tangents)
-		{
-			this.times = times;
-			this.values = values;
-			this.tangents = tangents;
-		}
+		float timeStart, valueStart, timeEnd, valueEnd;
 
 		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
 		{
-			float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-			return new AnimationCurve(new[] { timeStart, timeEnd }, new[] { valueStart, valueEnd }, new[] { slope, slope });
+			return new AnimationCurve { timeStart = timeStart, valueStart = valueStart, timeEnd = timeEnd, valueEnd = valueEnd };
 		}
 
 		public float Evaluate(float time)
 		{
-			int last = times.Length - 1;
-			if (time <= times[0])
-			{
-				return values[0];
-			}
-			if (time >= times[last])
-			{
-				return values[last];
-			}
-			int i = 0;
-			while (time > times[i + 1])
-			{
-				i++;
-			}
-			float dt = times[i + 1] - times[i], t = (time - times[i]) / dt, t2 = t * t, t3 = t2 * t;
-			return (2 * t3 - 3 * t2 + 1) * values[i] + (t3 - 2 * t2 + t) * dt * tangents[i]
-				+ (-2 * t3 + 3 * t2) * values[i + 1] + (t3 - t2) * dt * tangents[i + 1];
+			return valueStart + (valueEnd - valueStart) * Mathf.Clamp01((time - timeStart) / (timeEnd - timeStart));
 		}
 	}
 }

@@ -53,25 +53,10 @@ namespace UnityEngine
 			return name + " (" + GetType().FullName + ")";
 		}
 
-		/// <summary>Clones a GameObject with its components and children; a component clones its GameObject.</summary>
+		/// <summary>Clones a GameObject with its components and children.</summary>
 		public static Object Instantiate(Object original)
 		{
-			if (original is Component c)
-			{
-				return ((GameObject)Instantiate(c.gameObject)).components[c.gameObject.components.IndexOf(c)];
-			}
-			if (original is GameObject go)
-			{
-				return go.Clone(null);
-			}
-			Object copy = original.CloneFields();
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate((Object)original);
+			return ((GameObject)original).Clone(null);
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>

@@ -15,13 +15,6 @@ namespace UnityEngine
 		public Matrix4x4 GetMatrix(string name) { return values.TryGetValue(name, out object v) ? (Matrix4x4)v : default(Matrix4x4); }
 		public void SetTexture(string name, Texture value) { values[name] = value; }
 		public Texture GetTexture(string name) { return values.TryGetValue(name, out object v) ? (Texture)v : null; }
-
-		internal override Object CloneFields()
-		{
-			Material copy = (Material)base.CloneFields();
-			copy.values = new Dictionary<string, object>(values);
-			return copy;
-		}
 	}
 
 	public class Texture : Object

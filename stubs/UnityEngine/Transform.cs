@@ -14,11 +14,7 @@ namespace UnityEngine
 
 		public Vector3 localScale { get; set; } = Vector3.one;
 
-		public Transform parent
-		{
-			get { return parentTransform; }
-			set { SetParent(value, true); }
-		}
+		public Transform parent { get { return parentTransform; } }
 
 		public int childCount { get { return children.Count; } }
 
