@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using LuaFramework;
 using UnityEngine;
 using Xunit;
+using static LuaCutsceneTests;
 
 /// <summary>The game with an AssetBundleManager beside its LuaManager; its bundles in a temp folder.</summary>
 public class AssetBundleManagerTests : SceneTest, IDisposable
@@ -45,13 +46,6 @@ public class AssetBundleManagerTests : SceneTest, IDisposable
 	static void Write(string folder, string name, string text)
 	{
 		File.WriteAllText(Path.Combine(folder, name), text);
-	}
-
-	static object[] Lua(string code, params object[] args)
-	{
-		List<object> all = new List<object> { code };
-		all.AddRange(args);
-		return Util.CallMethod("_G", "run", all.ToArray());
 	}
 
 	void Initialize(string url)

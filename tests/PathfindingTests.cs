@@ -1,28 +1,17 @@
-using System.IO;
-using LuaFramework;
 using Pathfinding;
 using UnityEngine;
 using Xunit;
+using static LuaCutsceneTests;
 
 // The seeker as Lua drives it: a path started from Lua is worked out in the seeker's next frame.
 public class PathfindingTests
 {
-	static object[] Lua(string code, object arg = null)
-	{
-		return Util.CallMethod("_G", "run", code, arg);
-	}
-
-	// The game with a Main.lua that runs chunks; Lua holds the seeker as `seeker` and makes points with V(x, y, z).
+	// The game started; Lua holds the seeker as `seeker` and makes points with V(x, y, z).
 	static Seeker StartGame()
 	{
-		Engine.Reset();
-		string folder = Directory.CreateTempSubdirectory().FullName;
-		File.WriteAllText(System.IO.Path.Combine(folder, "Main.lua"), @"function run(code, ...) return load(code)(...) end
-			function V(x, y, z) return {x = x, y = y, z = z} end");
-		new GameObject("Game").AddComponent<LuaManager>().luaFolder = folder;
+		LuaCutsceneTests.StartGame();
 		Seeker seeker = new GameObject("Walker").AddComponent<Seeker>();
-		Engine.RunFrame(0);
-		Lua("seeker = ...", seeker);
+		Lua("seeker = ... function V(x, y, z) return {x = x, y = y, z = z} end", seeker);
 		return seeker;
 	}
 
