@@ -31,8 +31,8 @@ public class Gradient : BaseMeshEffect
 
     private void ApplyGradient(List<UIVertex> vertexList, int start, int end)
     {
-        float bottomY = 0f;
-        float topY = 0f;
+        float bottomY = float.MaxValue;
+        float topY = float.MinValue;
         for (int i = 0; i < end; ++i)
         {
             UIVertex vertex = vertexList[i];
@@ -41,7 +41,7 @@ public class Gradient : BaseMeshEffect
             {
                 topY = y;
             }
-            else if (y < bottomY)
+            if (y < bottomY)
             {
                 bottomY = y;
             }

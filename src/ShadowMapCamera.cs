@@ -39,6 +39,11 @@ public class ShadowMapCamera : MonoBehaviour {
 
 	}
 
+	void OnDestroy () {
+		// A DontSave texture is not unloaded with the scene: it goes with this component.
+		DestroyImmediate(shadowTexture);
+	}
+
 	public void SetProjector(Projector p = null)
 	{
 		print(p);

@@ -111,6 +111,13 @@ public class EffectTests : SceneTest
 		gradient.ModifyMesh(vh);
 		vh.GetUIVertexStream(verts);
 		Assert.Equal(new byte[] { 0, 127, 255 }, verts.ConvertAll(v => v.color.g).ToArray());
+		// A graphic whose pivot is at its bottom edge: every vertex above 0, the lowest still bottomColor.
+		verts = verts.ConvertAll(v => new UIVertex { position = v.position + new Vector3(0, 60, 0) });
+		vh.Clear();
+		vh.AddUIVertexTriangleStream(verts);
+		gradient.ModifyMesh(vh);
+		vh.GetUIVertexStream(verts);
+		Assert.Equal(new byte[] { 0, 127, 255 }, verts.ConvertAll(v => v.color.g).ToArray());
 	}
 
 	[Fact]
@@ -134,5 +141,9 @@ public class EffectTests : SceneTest
 		projector.material = new Material();
 		Frames(1);
 		Assert.Null(projector.material.GetTexture("_ShadowTex"));
+		RenderTexture texture = camera.targetTexture;
+		Object.Destroy(shadow);
+		Frames(1);
+		Assert.True(texture == null);
 	}
 }
