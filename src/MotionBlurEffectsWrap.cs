@@ -10,7 +10,7 @@ public class MotionBlurEffectsWrap
 
     public static void Register(LuaState L)
     {
-        L.BeginClass(typeof(MotionBlurEffects), typeof(MonoBehaviour), (Type) null);
+        L.BeginClass(typeof(MotionBlurEffects), typeof(MonoBehaviour), null);
         L.RegFunction("__eq", new LuaCSFunction(MotionBlurEffectsWrap.op_Equality));
         L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
         L.RegVar("CurShader", new LuaCSFunction(MotionBlurEffectsWrap.get_CurShader), new LuaCSFunction(MotionBlurEffectsWrap.set_CurShader));
@@ -34,25 +34,25 @@ public class MotionBlurEffectsWrap
             ToLua.CheckArgsCount(L, 2);
             UnityEngine.Object @object = (UnityEngine.Object) ToLua.ToObject(L, 1);
             UnityEngine.Object object1 = (UnityEngine.Object) ToLua.ToObject(L, 2);
-            bool flag = (UnityEngine.Object) @object == object1;
+            bool flag = @object == object1;
             LuaDLL.lua_pushboolean(L, flag);
             return 1;
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_CurShader(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
             Shader curShader = ((MotionBlurEffects) obj).CurShader;
-            ToLua.Push(L, (UnityEngine.Object) curShader);
+            ToLua.Push(L, curShader);
             return 1;
         }
         catch (Exception ex)
@@ -64,12 +64,12 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_IterationNumber(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
             float iterationNumber = ((MotionBlurEffects) obj).IterationNumber;
-            LuaDLL.lua_pushnumber(L, (double) iterationNumber);
+            LuaDLL.lua_pushnumber(L, iterationNumber);
             return 1;
         }
         catch (Exception ex)
@@ -81,12 +81,12 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_Intensity(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
             float intensity = ((MotionBlurEffects) obj).Intensity;
-            LuaDLL.lua_pushnumber(L, (double) intensity);
+            LuaDLL.lua_pushnumber(L, intensity);
             return 1;
         }
         catch (Exception ex)
@@ -98,12 +98,12 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_OffsetX(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
             float offsetX = ((MotionBlurEffects) obj).OffsetX;
-            LuaDLL.lua_pushnumber(L, (double) offsetX);
+            LuaDLL.lua_pushnumber(L, offsetX);
             return 1;
         }
         catch (Exception ex)
@@ -115,12 +115,12 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_OffsetY(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
             float offsetY = ((MotionBlurEffects) obj).OffsetY;
-            LuaDLL.lua_pushnumber(L, (double) offsetY);
+            LuaDLL.lua_pushnumber(L, offsetY);
             return 1;
         }
         catch (Exception ex)
@@ -132,7 +132,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int get_startBlur(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -151,12 +151,12 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            LuaDLL.lua_pushnumber(L, (double) MotionBlurEffects.ChangeValue);
+            LuaDLL.lua_pushnumber(L, MotionBlurEffects.ChangeValue);
             return 1;
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -165,12 +165,12 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            LuaDLL.lua_pushnumber(L, (double) MotionBlurEffects.ChangeValue2);
+            LuaDLL.lua_pushnumber(L, MotionBlurEffects.ChangeValue2);
             return 1;
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -179,12 +179,12 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            LuaDLL.lua_pushnumber(L, (double) MotionBlurEffects.ChangeValue3);
+            LuaDLL.lua_pushnumber(L, MotionBlurEffects.ChangeValue3);
             return 1;
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -193,19 +193,19 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            LuaDLL.lua_pushnumber(L, (double) MotionBlurEffects.ChangeValue4);
+            LuaDLL.lua_pushnumber(L, MotionBlurEffects.ChangeValue4);
             return 1;
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_CurShader(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -223,7 +223,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_IterationNumber(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -241,7 +241,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_Intensity(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -259,7 +259,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_OffsetX(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -277,7 +277,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_OffsetY(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -295,7 +295,7 @@ public class MotionBlurEffectsWrap
     [MonoPInvokeCallback(typeof (LuaCSFunction))]
     private static int set_startBlur(IntPtr L)
     {
-        object obj = (object) null;
+        object obj = null;
         try
         {
             obj = ToLua.ToObject(L, 1);
@@ -321,7 +321,7 @@ public class MotionBlurEffectsWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -336,7 +336,7 @@ public class MotionBlurEffectsWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -351,7 +351,7 @@ public class MotionBlurEffectsWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -366,7 +366,7 @@ public class MotionBlurEffectsWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 }

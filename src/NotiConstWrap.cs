@@ -9,19 +9,19 @@ public class NotiConstWrap
 
     public static void Register(LuaState L)
     {
-        L.BeginClass(typeof(NotiConst), typeof (object), (Type) null);
+        L.BeginClass(typeof(NotiConst), typeof (object), null);
         L.RegFunction("New", new LuaCSFunction(NotiConstWrap._CreateNotiConst));
         L.RegFunction("__tostring", new LuaCSFunction(ToLua.op_ToString));
-        L.RegVar("START_UP", new LuaCSFunction(NotiConstWrap.get_START_UP), (LuaCSFunction) null);
-        L.RegVar("DISPATCH_MESSAGE", new LuaCSFunction(NotiConstWrap.get_DISPATCH_MESSAGE), (LuaCSFunction) null);
-        L.RegVar("UPDATE_MESSAGE", new LuaCSFunction(NotiConstWrap.get_UPDATE_MESSAGE), (LuaCSFunction) null);
-        L.RegVar("UPDATE_EXTRACT", new LuaCSFunction(NotiConstWrap.get_UPDATE_EXTRACT), (LuaCSFunction) null);
-        L.RegVar("UPDATE_DOWNLOAD", new LuaCSFunction(NotiConstWrap.get_UPDATE_DOWNLOAD), (LuaCSFunction) null);
-        L.RegVar("UPDATE_PROGRESS", new LuaCSFunction(NotiConstWrap.get_UPDATE_PROGRESS), (LuaCSFunction) null);
-        L.RegVar("REBOOT_GAME", new LuaCSFunction(NotiConstWrap.get_REBOOT_GAME), (LuaCSFunction) null);
-        L.RegVar("LOADING_START", new LuaCSFunction(NotiConstWrap.get_LOADING_START), (LuaCSFunction) null);
-        L.RegVar("LOADING_PROGRESS", new LuaCSFunction(NotiConstWrap.get_LOADING_PROGRESS), (LuaCSFunction) null);
-        L.RegVar("LOADING_END", new LuaCSFunction(NotiConstWrap.get_LOADING_END), (LuaCSFunction) null);
+        L.RegVar("START_UP", new LuaCSFunction(NotiConstWrap.get_START_UP), null);
+        L.RegVar("DISPATCH_MESSAGE", new LuaCSFunction(NotiConstWrap.get_DISPATCH_MESSAGE), null);
+        L.RegVar("UPDATE_MESSAGE", new LuaCSFunction(NotiConstWrap.get_UPDATE_MESSAGE), null);
+        L.RegVar("UPDATE_EXTRACT", new LuaCSFunction(NotiConstWrap.get_UPDATE_EXTRACT), null);
+        L.RegVar("UPDATE_DOWNLOAD", new LuaCSFunction(NotiConstWrap.get_UPDATE_DOWNLOAD), null);
+        L.RegVar("UPDATE_PROGRESS", new LuaCSFunction(NotiConstWrap.get_UPDATE_PROGRESS), null);
+        L.RegVar("REBOOT_GAME", new LuaCSFunction(NotiConstWrap.get_REBOOT_GAME), null);
+        L.RegVar("LOADING_START", new LuaCSFunction(NotiConstWrap.get_LOADING_START), null);
+        L.RegVar("LOADING_PROGRESS", new LuaCSFunction(NotiConstWrap.get_LOADING_PROGRESS), null);
+        L.RegVar("LOADING_END", new LuaCSFunction(NotiConstWrap.get_LOADING_END), null);
         L.EndClass();
     }
 
@@ -34,7 +34,7 @@ public class NotiConstWrap
             if (num == 0)
             {
                 NotiConst notiConst = new NotiConst();
-                ToLua.PushObject(L, (object) notiConst);
+                ToLua.PushObject(L, notiConst);
                 return 1;
             }
             else
@@ -44,7 +44,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -58,7 +58,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -72,7 +72,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -86,7 +86,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -100,7 +100,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -114,7 +114,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -128,7 +128,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -142,7 +142,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -156,7 +156,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -170,7 +170,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 
@@ -184,7 +184,7 @@ public class NotiConstWrap
         }
         catch (Exception ex)
         {
-            return LuaDLL.toluaL_exception(L, ex, (string) null);
+            return LuaDLL.toluaL_exception(L, ex, null);
         }
     }
 }

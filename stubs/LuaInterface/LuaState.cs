@@ -128,8 +128,8 @@ end";
 			lua.Call(1, 1);
 		}
 
-		/// <summary>Makes the class table of t under its full name (namespaces as nested tables); name, when a string, replaces t's own name.</summary>
-		public void BeginClass(Type t, Type baseType, object name = null)
+		/// <summary>Makes the class table of t under its full name (namespaces as nested tables); the wraps pass no name of their own.</summary>
+		public void BeginClass(Type t, Type baseType, string name = null)
 		{
 			lua.PushGlobalTable();
 			string[] path = ((t.Namespace == null ? "" : t.Namespace + ".") + t.Name).Split('.');
