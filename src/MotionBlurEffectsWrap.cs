@@ -32,10 +32,10 @@ public class MotionBlurEffectsWrap
         try
         {
             ToLua.CheckArgsCount(L, 2);
-            UnityEngine.Object @object = (UnityEngine.Object) ToLua.ToObject(L, 1);
-            UnityEngine.Object object1 = (UnityEngine.Object) ToLua.ToObject(L, 2);
-            bool flag = @object == object1;
-            LuaDLL.lua_pushboolean(L, flag);
+            UnityEngine.Object left = (UnityEngine.Object) ToLua.ToObject(L, 1);
+            UnityEngine.Object right = (UnityEngine.Object) ToLua.ToObject(L, 2);
+            bool result = left == right;
+            LuaDLL.lua_pushboolean(L, result);
             return 1;
         }
         catch (Exception ex)
@@ -228,8 +228,8 @@ public class MotionBlurEffectsWrap
         {
             obj = ToLua.ToObject(L, 1);
             MotionBlurEffects motionBlurEffects = (MotionBlurEffects) obj;
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            motionBlurEffects.IterationNumber = num;
+            float iterationNumber = (float) LuaDLL.luaL_checknumber(L, 2);
+            motionBlurEffects.IterationNumber = iterationNumber;
             return 0;
         }
         catch (Exception ex)
@@ -246,8 +246,8 @@ public class MotionBlurEffectsWrap
         {
             obj = ToLua.ToObject(L, 1);
             MotionBlurEffects motionBlurEffects = (MotionBlurEffects) obj;
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            motionBlurEffects.Intensity = num;
+            float intensity = (float) LuaDLL.luaL_checknumber(L, 2);
+            motionBlurEffects.Intensity = intensity;
             return 0;
         }
         catch (Exception ex)
@@ -264,8 +264,8 @@ public class MotionBlurEffectsWrap
         {
             obj = ToLua.ToObject(L, 1);
             MotionBlurEffects motionBlurEffects = (MotionBlurEffects) obj;
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            motionBlurEffects.OffsetX = num;
+            float offsetX = (float) LuaDLL.luaL_checknumber(L, 2);
+            motionBlurEffects.OffsetX = offsetX;
             return 0;
         }
         catch (Exception ex)
@@ -282,8 +282,8 @@ public class MotionBlurEffectsWrap
         {
             obj = ToLua.ToObject(L, 1);
             MotionBlurEffects motionBlurEffects = (MotionBlurEffects) obj;
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            motionBlurEffects.OffsetY = num;
+            float offsetY = (float) LuaDLL.luaL_checknumber(L, 2);
+            motionBlurEffects.OffsetY = offsetY;
             return 0;
         }
         catch (Exception ex)
@@ -300,8 +300,8 @@ public class MotionBlurEffectsWrap
         {
             obj = ToLua.ToObject(L, 1);
             MotionBlurEffects motionBlurEffects = (MotionBlurEffects) obj;
-            bool flag = LuaDLL.luaL_checkboolean(L, 2);
-            motionBlurEffects.startBlur = flag;
+            bool startBlur = LuaDLL.luaL_checkboolean(L, 2);
+            motionBlurEffects.startBlur = startBlur;
             return 0;
         }
         catch (Exception ex)
@@ -315,8 +315,8 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            MotionBlurEffects.ChangeValue = num;
+            float changeValue = (float) LuaDLL.luaL_checknumber(L, 2);
+            MotionBlurEffects.ChangeValue = changeValue;
             return 0;
         }
         catch (Exception ex)
@@ -330,8 +330,8 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            MotionBlurEffects.ChangeValue2 = num;
+            float changeValue2 = (float) LuaDLL.luaL_checknumber(L, 2);
+            MotionBlurEffects.ChangeValue2 = changeValue2;
             return 0;
         }
         catch (Exception ex)
@@ -345,8 +345,8 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            MotionBlurEffects.ChangeValue3 = num;
+            float changeValue3 = (float) LuaDLL.luaL_checknumber(L, 2);
+            MotionBlurEffects.ChangeValue3 = changeValue3;
             return 0;
         }
         catch (Exception ex)
@@ -360,8 +360,8 @@ public class MotionBlurEffectsWrap
     {
         try
         {
-            float num = (float) LuaDLL.luaL_checknumber(L, 2);
-            MotionBlurEffects.ChangeValue4 = num;
+            float changeValue4 = (float) LuaDLL.luaL_checknumber(L, 2);
+            MotionBlurEffects.ChangeValue4 = changeValue4;
             return 0;
         }
         catch (Exception ex)

@@ -30,8 +30,8 @@ public class NotiConstWrap
     {
         try
         {
-            int num = LuaDLL.lua_gettop(L);
-            if (num == 0)
+            int count = LuaDLL.lua_gettop(L);
+            if (count == 0)
             {
                 NotiConst notiConst = new NotiConst();
                 ToLua.PushObject(L, notiConst);

@@ -42,8 +42,8 @@ public class Pathfinding_ABPathWrap
 		int result;
 		try
 		{
-			int num = LuaDLL.lua_gettop(L);
-			if (num == 0)
+			int count = LuaDLL.lua_gettop(L);
+			if (count == 0)
 			{
 				Pathfinding.ABPath o = new Pathfinding.ABPath();
 				LuaInterface.ToLua.PushObject(L, o);
