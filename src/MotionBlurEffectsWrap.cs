@@ -4,10 +4,6 @@ using UnityEngine;
 
 public class MotionBlurEffectsWrap
 {
-    public MotionBlurEffectsWrap()
-    {
-    }
-
     public static void Register(LuaState L)
     {
         L.BeginClass(typeof(MotionBlurEffects), typeof(MonoBehaviour), null);

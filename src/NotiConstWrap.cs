@@ -3,10 +3,6 @@ using LuaInterface;
 
 public class NotiConstWrap
 {
-    public NotiConstWrap()
-    {
-    }
-
     public static void Register(LuaState L)
     {
         L.BeginClass(typeof(NotiConst), typeof (object), null);

@@ -3,10 +3,6 @@ using LuaInterface;
 using UnityEngine;
 public class Pathfinding_ABPathWrap
 {
-	public Pathfinding_ABPathWrap()
-	{
-	}
-
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(Pathfinding.ABPath), typeof(Pathfinding.Path), null);
